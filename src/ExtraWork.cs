@@ -27,6 +27,7 @@ public class ExtraWork : MonoBehaviour {
         // Detaching leaves the level's children in the scene but no longer under the level object.
         AllLevels[MainMenue.LevelNo].transform.DetachChildren ();
 		FPSPlayerInstance.TotalEnemies = ZombiesPerLevel [MainMenue.LevelNo];
+		TimeInstance.totalTime = LevelsTime [MainMenue.LevelNo];
         // Level 10 is the escort mission: large look pad only, no walking or running, and the game
         // pauses behind the mission panel.
         if (MainMenue.LevelNo == 10)

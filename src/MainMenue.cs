@@ -809,8 +809,12 @@ public class MainMenue : MonoBehaviour
     }
     public void GamePromtionsFunc()
     {
+        SoundMusicAudioSource[1].PlayOneShot(SoundMusicAudioClip[1]);
+        GamePromotionPanel.SetActive(true);
     }
     public void BackGamePromtionsFunc()
     {
+        SoundMusicAudioSource[1].PlayOneShot(SoundMusicAudioClip[1]);
+        GamePromotionPanel.SetActive(false);
     }
 }
