@@ -89,6 +89,7 @@ public class MenuTests : GameTest
         Frames(2);
         Assert.True(menu.LoadingPanel.activeSelf);
         Assert.Equal("33 %", menu.LoadingText.text);
+        Assert.InRange(menu.Sliderbar.value, 0.33f, 0.34f);
         Frames(4);
         Assert.Equal(3, MainMenue.LevelNo);
         Assert.True(Find<ExtraWork>().AllLevels[3].activeSelf);
