@@ -47,7 +47,8 @@ public static class Program
         }
         if (name == "wait")
         {
-            for (float waited = 0f; waited < float.Parse(value) - Scenes.FrameLength / 2; waited += Scenes.FrameLength)
+            float seconds = float.Parse(value);
+            for (float waited = 0f; waited < seconds - Scenes.FrameLength / 2; waited += Scenes.FrameLength)
             {
                 Engine.RunFrame(Scenes.FrameLength);
             }
@@ -81,12 +82,12 @@ public static class Program
         List<string> parts = new List<string>();
         parts.AddRange(UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject.name)
             .Where(n => n.EndsWith("Panel") || n.EndsWith("Popup")));
-        MainMenue menu = Find<MainMenue>();
+        MainMenue menu = Scenes.Find<MainMenue>();
         if (menu != null)
         {
             parts.AddRange(MenuStatus(menu));
         }
-        ExtraWork work = Find<ExtraWork>();
+        ExtraWork work = Scenes.Find<ExtraWork>();
         if (work != null)
         {
             parts.Add("level " + MainMenue.LevelNo + " | hp " + work.FPSPlayerInstance.hitPoints + " | time " + work.TimeInstance.totalTime.ToString("F1")
@@ -124,10 +125,5 @@ public static class Program
             yield return "owned " + string.Join(", ", Scenes.WeaponNames.Where((w, i) => !menu.UnEquipeButtons[i].activeSelf))
                 + ", equipped " + PlayerPrefs.GetString("CurrentWeapon");
         }
-    }
-
-    static T Find<T>() where T : Component
-    {
-        return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault();
     }
 }

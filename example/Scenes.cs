@@ -1,5 +1,6 @@
 // The engine's part for the two scenes: scenes are not written, so these builders make the objects that
 // the scripts use, wired as the scenes would be, and register them under their build indexes.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -26,6 +27,12 @@ public static class Scenes
             Engine.RunFrame(FrameLength);
         }
         Engine.RunFrame(FrameLength);
+    }
+
+    // The first script of that type on the scene's active objects, or null.
+    public static T Find<T>() where T : Component
+    {
+        return Object.FindObjectsOfType<T>().FirstOrDefault();
     }
 
     public static void BuildMenu()

@@ -18,19 +18,14 @@ public abstract class GameTest
     protected static MainMenue Menu()
     {
         Scenes.Load(0);
-        return Find<MainMenue>();
+        return Scenes.Find<MainMenue>();
     }
 
     protected static ExtraWork Level(int level)
     {
         MainMenue.LevelNo = level;
         Scenes.Load(1);
-        return Find<ExtraWork>();
-    }
-
-    protected static T Find<T>() where T : Component
-    {
-        return UnityEngine.Object.FindObjectsOfType<T>()[0];
+        return Scenes.Find<ExtraWork>();
     }
 
     protected static void Frames(int count)

@@ -92,7 +92,7 @@ public class MenuTests : GameTest
         Assert.InRange(menu.Sliderbar.value, 0.33f, 0.34f);
         Frames(4);
         Assert.Equal(3, MainMenue.LevelNo);
-        Assert.True(Find<ExtraWork>().AllLevels[3].activeSelf);
+        Assert.True(Scenes.Find<ExtraWork>().AllLevels[3].activeSelf);
     }
 
     [Fact]
@@ -103,7 +103,7 @@ public class MenuTests : GameTest
         menu.PlayFunc("StorePanelPlay");
         Assert.True(menu.LoadingPanel.activeSelf && !menu.StorePanel.activeSelf);
         Frames(6);
-        Assert.True(Find<ExtraWork>().AllLevels[0].activeSelf);
+        Assert.True(Scenes.Find<ExtraWork>().AllLevels[0].activeSelf);
     }
 
     [Fact]
@@ -280,7 +280,7 @@ public class MenuTests : GameTest
     public void LinksOpenTheirAddressesAndPromotionsOpenAndClose()
     {
         MainMenue menu = Menu();
-        GamePromtionScript promotions = Find<GamePromtionScript>();
+        GamePromtionScript promotions = Scenes.Find<GamePromtionScript>();
         string printed = Printed(() =>
         {
             menu.RateUsFunc();
