@@ -601,6 +601,7 @@ public class MainMenue : MonoBehaviour
         PlayerPrefs.SetInt("AdsRemove", 0);
         PlayerPrefs.SetInt("CountUnityVideo", 0);
         PlayerPrefs.SetFloat("DelayTime", -23255f);
+        delayInUnityRewarded = PlayerPrefs.GetFloat("DelayTime");
 
         foreach (GameObject item in UnEquipeButtons)
         {
