@@ -59,11 +59,11 @@ public class ExtraWork : MonoBehaviour {
     {
         // Any "Flesh"-tagged object within 4 units of Target kills the player, then this script
         // stops updating.
-        GameObject[] Tour = GameObject.FindGameObjectsWithTag("Flesh");
+        GameObject[] FleshObjects = GameObject.FindGameObjectsWithTag("Flesh");
         {
-            foreach (GameObject Victory in Tour)
+            foreach (GameObject FleshObject in FleshObjects)
             {
-                if (Vector3.Distance(Target.transform.position, Victory.transform.position) < 4.0f)
+                if (Vector3.Distance(Target.transform.position, FleshObject.transform.position) < 4.0f)
                 {
                     FPSPlayerInstance.ApplyDamage(200f, transform, false);
                     this.enabled = false;
@@ -92,7 +92,6 @@ public class ExtraWork : MonoBehaviour {
         {
             FPSPlayerInstance.ApplyDamage(200f, transform, false);
             TimeInstance.totalTime = 0;
-            TimeInstance.enabled = false;
             TimeInstance.enabled = false;
 
 
