@@ -632,13 +632,9 @@ public class MainMenue : MonoBehaviour
          foreach (GameObject item in EquipeButtons)
         {
 
-            Color color = item.GetComponent<Button>().image.color;
-              color = new Color(255, 255, 255);
-            item.GetComponent<Button>().image.color = color;
+            item.GetComponent<Button>().image.color = new Color(255, 255, 255);
         }
-         Color color2 = EquipeButtons[Index].GetComponent<Button>().image.color;
-        color2 = new Color(0,255, 0);
-        EquipeButtons[Index].GetComponent<Button>().image.color = color2;
+        EquipeButtons[Index].GetComponent<Button>().image.color = new Color(0,255, 0);
         PlayerPrefs.SetString("CurrentWeapon", AllWeapons[Index].gameObject.name);
     }
     public void StoreUnEquipedPanelFunc()
@@ -721,7 +717,6 @@ public class MainMenue : MonoBehaviour
         SoundMusicAudioSource[0].PlayOneShot(SoundMusicAudioClip[0]);
         SoundMusicAudioSource[1].volume = PlayerPrefs.GetFloat("SoundValue", 1);
         SoundSlider.value = SoundMusicAudioSource[1].volume;
-      int test1 = PlayerPrefs.GetInt("AutomaticFiringbool", 1);
         if (PlayerPrefs.GetInt("AutomaticFiringbool",1) == 1)
         {
             AutomaticFiringToggle.isOn = true;
