@@ -4,9 +4,9 @@ using UnityEngine.UI;
 
 public class CarMovement : MonoBehaviour {
 	public GameObject[] Waypoints;
-	private int i;
+	private int waypointIndex;
 	public float speed = 0.5f;
-	private bool movement = true;
+	private bool movingForward = true;
 
 	// Use this for initialization
 	void Start () {
@@ -15,34 +15,34 @@ public class CarMovement : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (i < Waypoints.Length)
+        if (waypointIndex < Waypoints.Length)
         {
-            transform.position = Vector3.MoveTowards(transform.position, Waypoints[i].transform.position, speed);
-            transform.LookAt(Waypoints[i].transform.position);
+            transform.position = Vector3.MoveTowards(transform.position, Waypoints[waypointIndex].transform.position, speed);
+            transform.LookAt(Waypoints[waypointIndex].transform.position);
             // Within 1 unit the car counts as arrived and steps to the next waypoint in its
             // current direction.
-            if (Vector3.Distance(transform.position, Waypoints[i].transform.position) < 1.0f)
+            if (Vector3.Distance(transform.position, Waypoints[waypointIndex].transform.position) < 1.0f)
             {
-                if (movement)
+                if (movingForward)
                 {
-                    i++;
+                    waypointIndex++;
                 }
-                if (!movement)
+                if (!movingForward)
                 {
-                    i--;
+                    waypointIndex--;
                 }
                 // Past the last waypoint, turn back and head for the last one again, so the car
                 // ping-pongs along the path.
-                if (i >= Waypoints.Length)
+                if (waypointIndex >= Waypoints.Length)
                 {
-                    movement = false;
-                    i = Waypoints.Length - 1;
+                    movingForward = false;
+                    waypointIndex = Waypoints.Length - 1;
                 }
                 // Reaching index 0 on the way back flips direction forward again.
-                if (i <= 0)
+                if (waypointIndex <= 0)
                 {
-                    movement = true;
-                    i = 0;
+                    movingForward = true;
+                    waypointIndex = 0;
                 }
             }
         }
